@@ -34,15 +34,15 @@ namespace Steam4Test
             int hSteamUser = steamClient.ConnectToGlobalUser(hSteamPipe);
 
             ISteamUser004 steamUser = steamClient.GetISteamUser<ISteamUser004>(hSteamUser, hSteamPipe);
-            ISteam003 steamRemoteStorage = Steamworks.CreateSteamInterface<ISteam003>();
+            ISteam003 steam = Steamworks.CreateSteamInterface<ISteam003>();
             StringBuilder version = new StringBuilder();
             version.EnsureCapacity(256);
-            steamRemoteStorage.GetVersion(version);
+            steam.GetVersion(version);
             TSteamError steamError = new TSteamError();
             uint result = 0;
             StringBuilder email = new StringBuilder();
             email.EnsureCapacity(256);
-            steamRemoteStorage.GetCurrentEmailAddress(email, ref result, ref steamError);
+            steam.GetCurrentEmailAddress(email, ref result, ref steamError);
             steamUser.GetSteamID();
         
             //You can change these but its not needed :D
